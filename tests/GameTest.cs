@@ -47,9 +47,10 @@ public abstract class GameTest
 
     protected static void WalkTo(float x)
     {
-        string button = x > Leg.transform.position.x ? "RightMoveBtn" : "LeftMoveBtn";
+        float direction = Math.Sign(x - Leg.transform.position.x);
+        string button = direction > 0 ? "RightMoveBtn" : "LeftMoveBtn";
         Game.Press(button);
-        Game.RunUntil(() => Math.Abs(Leg.transform.position.x - x) < 0.05f);
+        Game.RunUntil(() => (Leg.transform.position.x - x) * direction >= 0f);
         Game.Release(button);
         Game.Run(0.04f);
     }
