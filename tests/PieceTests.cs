@@ -57,9 +57,10 @@ public class PieceTests : GameTest
         Assert.True(Find<SpriteRenderer>("SodaScan").enabled);
         Assert.False(Find<SpriteRenderer>("ElevatorSoda").enabled);
         Transform elevator = GameObject.Find("Elevator").transform;
-        Game.Run(2f);
-        Assert.Equal(-0.25f, elevator.position.y);
-        Game.Run(1.6f);
+        Game.Run(2.6f);
+        Assert.True(elevator.position.y > 0.5f);
+        Assert.Same(Leg.GetComponent<Rigidbody2D>(), Find<SliderJoint2D>("Elevator").connectedBody);
+        Game.Run(1f);
         Assert.Equal(3f, elevator.position.y);
         Assert.Null(Find<SliderJoint2D>("Elevator").connectedBody);
         Assert.True(Leg.transform.position.y > 3.5f);
