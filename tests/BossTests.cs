@@ -70,6 +70,7 @@ public class BossTests : GameTest
             GameObject trap = Traps.Select(GameObject.Find).First(t => t != null);
             Down(boss, (Vector2)trap.transform.position + new Vector2(0f, 1f));
             Game.RunUntil(() => boss.hurt, 1f);
+            Assert.True(boss.GetComponent<Rigidbody2D>().velocity.y > 2f);
             Assert.True(boss.GetComponent<_2dxFX_PlasmaRainbow>().enabled);
             Assert.Null(GameObject.Find("BossSpark"));
             Assert.Equal(2f + 2f * hit, boss.speed);
