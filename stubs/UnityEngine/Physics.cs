@@ -127,8 +127,10 @@ namespace UnityEngine
             return from <= to;
         }
 
-        static List<Collider2D> Colliders() =>
-            Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider2D>()).Where(c => c.enabled).ToList();
+        /// <summary>The components of that type on the active objects of the scene.</summary>
+        static List<T> Active<T>() => Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList();
+
+        static List<Collider2D> Colliders() => Active<Collider2D>().Where(c => c.enabled).ToList();
 
         static bool Touching(Bounds a, Bounds b) =>
             a.min.x <= b.max.x + Touch && b.min.x <= a.max.x + Touch && a.min.y <= b.max.y + Touch && b.min.y <= a.max.y + Touch;
@@ -138,7 +140,7 @@ namespace UnityEngine
         {
             float dt = Time.fixedDeltaTime;
             List<Collider2D> colliders = Colliders();
-            List<Rigidbody2D> bodies = Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Rigidbody2D>()).ToList();
+            List<Rigidbody2D> bodies = Active<Rigidbody2D>();
             foreach (Rigidbody2D body in bodies)
             {
                 Vector2 from = body.position;
@@ -152,25 +154,26 @@ namespace UnityEngine
                 body.target = null;
                 body.moved = body.position - from;
             }
-            foreach (SliderJoint2D joint in Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<SliderJoint2D>()))
+            foreach (SliderJoint2D joint in Active<SliderJoint2D>())
             {
                 if (!joint.enabled || joint.connectedBody == null || joint.GetComponent<Rigidbody2D>() is not Rigidbody2D own) continue;
                 joint.connectedBody.position += own.moved;
                 joint.connectedBody.moved += own.moved;
             }
-            foreach (Rigidbody2D body in bodies.Where(b => b.constraints != RigidbodyConstraints2D.FreezeAll)) Land(body, colliders);
-            Contacts(colliders);
+            Dictionary<Collider2D, Rigidbody2D> bodyOf = colliders.ToDictionary(c => c, c => c.Body);
+            foreach (Rigidbody2D body in bodies.Where(b => b.constraints != RigidbodyConstraints2D.FreezeAll)) Land(body, colliders, bodyOf);
+            Contacts(colliders, bodyOf);
         }
 
         /// <summary>A body that moved down onto the top of a solid collider stops there.</summary>
-        static void Land(Rigidbody2D body, List<Collider2D> colliders)
+        static void Land(Rigidbody2D body, List<Collider2D> colliders, Dictionary<Collider2D, Rigidbody2D> bodyOf)
         {
             float lift = 0f;
-            foreach (Collider2D own in colliders.Where(c => !c.isTrigger && c.Body == body))
-                foreach (Collider2D other in colliders.Where(c => !c.isTrigger && c.Body != body))
+            foreach (Collider2D own in colliders.Where(c => !c.isTrigger && bodyOf[c] == body))
+                foreach (Collider2D other in colliders.Where(c => !c.isTrigger && bodyOf[c] != body))
                 {
                     Bounds a = own.bounds, b = other.bounds;
-                    float otherMoved = other.Body?.moved.y ?? 0f;
+                    float otherMoved = bodyOf[other]?.moved.y ?? 0f;
                     bool wasAbove = a.min.y - body.moved.y >= b.max.y - otherMoved - Touch;
                     if (body.moved.y < otherMoved && wasAbove && a.min.y < b.max.y && a.min.x < b.max.x && b.min.x < a.max.x)
                         lift = Math.Max(lift, b.max.y - a.min.y);
@@ -185,14 +188,13 @@ namespace UnityEngine
         /// Colliders of different bodies (at least one) whose bounds touch: OnTrigger...2D when either is a trigger,
         /// else OnCollision...2D, each sent to the collider's own object.
         /// </summary>
-        static void Contacts(List<Collider2D> colliders)
+        static void Contacts(List<Collider2D> colliders, Dictionary<Collider2D, Rigidbody2D> bodyOf)
         {
             var now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
-                    Rigidbody2D a = colliders[i].Body, b = colliders[j].Body;
-                    if (a != b && Touching(colliders[i].bounds, colliders[j].bounds)) now.Add((colliders[i], colliders[j]));
+                    if (bodyOf[colliders[i]] != bodyOf[colliders[j]] && Touching(colliders[i].bounds, colliders[j].bounds)) now.Add((colliders[i], colliders[j]));
                 }
             foreach (var pair in now) Message(pair, contacts.Contains(pair) ? "Stay2D" : "Enter2D");
             foreach (var pair in contacts.Where(p => !now.Contains(p))) Message(pair, "Exit2D");
