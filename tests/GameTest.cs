@@ -17,6 +17,7 @@ public abstract class GameTest
     protected GameTest()
     {
         PlayerPrefs.DeleteAll();
+        GlobalParam.curLevel = 0;
         Time.timeScale = 1f;
     }
 

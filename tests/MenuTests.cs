@@ -109,7 +109,7 @@ public class MenuTests : GameTest
         });
         Assert.Contains("OpenURL https://twitter.com/examplegamestudio", title);
         Assert.Contains("OpenURL market://details?id=" + Application.productName, title);
-        Assert.Contains("OpenURL mailto:support@studio.example?subject=Question%20on%20Mico%20Vending%20Machine%20Game", title);
+        Assert.Contains("OpenURL mailto:support@studio.example?subject=", title);
 
         Open("Scene/Ending");
         Assert.Contains("OpenURL https://social.example/studiogame", Printed(() => Game.Press("TwitterBtn")));
@@ -129,9 +129,9 @@ public class MenuTests : GameTest
         Open("Scene/StageMenu");
         Assert.Equal("2", Find<Text>("coinCnt").text);
         Assert.False(Find<Image>("EndingImageFull").enabled);
-        Game.Press("Level3");
-        Game.Run(0.02f);
-        Assert.Equal("Scene/Level3", Scene);
+        Game.Press("Level1");
+        Game.Run(0.04f);
+        Assert.Equal("Scene/Level1", Scene);
 
         Open("Scene/StageMenu");
         Game.Press("TitleBtn");

@@ -139,7 +139,9 @@ public class PieceTests : GameTest
         Assert.False(Find<AudioSource>("EndingCan").isPlaying);
         Game.Run(0.2f);
         Assert.True(Find<AudioSource>("EndingCan").isPlaying);
-        Game.Run(4f);
+        Game.Run(3.8f);
+        Assert.False(ending.GetComponent<Animator>().enabled);
+        Game.Run(0.2f);
         Assert.True(ending.GetComponent<Animator>().enabled);
         Assert.False(Find<Text>("EndingText").enabled);
         Game.Run(2.5f);
@@ -148,7 +150,9 @@ public class PieceTests : GameTest
         Assert.True(ending.position.x < 0f);
         Game.Run(5.5f);
         Assert.False(Find<Text>("EndingText").enabled);
-        Game.Run(1.1f);
+        Game.Run(0.6f);
+        Assert.True(camera.position.x < robot.position.x - 0.01f);
+        Game.Run(0.5f);
         Assert.Equal(robot.position.x, camera.position.x, 0.01f);
         Assert.Equal(robot.position.y, camera.position.y, 0.01f);
 

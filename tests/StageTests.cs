@@ -54,9 +54,10 @@ public class StageTests : GameTest
         Assert.NotNull(GameObject.Find("startDrink(Clone)"));
         Assert.True(Shown("LiftPlaceBtn") && Shown("RightMoveBtn") && Shown("LeftMoveBtn"));
         GameObject drink = GameObject.Find("Drink");
+        Game.Run(0.3f);
         Assert.False(drink.GetComponent<BoxCollider2D>().enabled);
 
-        Game.Run(0.4f);
+        Game.Run(0.1f);
         Assert.True(drink.GetComponent<BoxCollider2D>().enabled);
         Assert.True(Find<BoxCollider2D>("DrinkTopPlatformer").enabled);
         Assert.Equal(1f, drink.GetComponent<Rigidbody2D>().gravityScale);
