@@ -107,11 +107,10 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
-        public override string name { get => gameObject.name; set => gameObject.name = value; }
+        public string tag => gameObject.tag;
+        public override string name => gameObject.name;
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
     }
 
     /// <summary>Position is world space: a child keeps its offset from its parent, so it moves with it.</summary>

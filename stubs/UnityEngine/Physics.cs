@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum ForceMode2D { Force, Impulse }
+    public enum ForceMode2D { Impulse }
 
     public enum RigidbodyConstraints2D { None, FreezeAll = 7 }
 
@@ -30,7 +30,7 @@ namespace UnityEngine
         /// <summary>The body goes there in the next physics step.</summary>
         public void MovePosition(Vector2 position) => target = position;
 
-        public void AddForce(Vector2 force, ForceMode2D mode) => velocity += mode == ForceMode2D.Impulse ? force : force * Time.fixedDeltaTime;
+        public void AddForce(Vector2 force, ForceMode2D mode) => velocity += force;
     }
 
     public class SliderJoint2D : Behaviour
