@@ -1,14 +1,12 @@
 // One run on fresh saved values: the title, the stage menu, and stage 1 played to its finish.
 using System;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 Game.Start();
 Game.Press("StartBtn");
 Game.Run(1.5f);
 // The opening holds no script of this code: back to the title, where start now leads to the stage menu.
-SceneManager.LoadScene("Scene/" + GlobalParam.titleSceneName);
-Game.Run(0.1f);
+Game.Open("Scene/" + GlobalParam.titleSceneName);
 Game.Press("StartBtn");
 Game.Run(1.5f);
 Game.Press("Level1");

@@ -46,6 +46,12 @@ public abstract class GameTest
         Game.Run(2f);
     }
 
+    /// <summary>Saves that many coins as collected, stage by stage from stage 1 coin 1.</summary>
+    protected static void SaveCoins(int count)
+    {
+        for (int coin = 0; coin < count; coin++) PlayerPrefs.SetInt("stage" + (coin / 3 + 1) + "coin" + (coin % 3 + 1), 1);
+    }
+
     protected static void WalkTo(float x)
     {
         float direction = Math.Sign(x - Leg.transform.position.x);

@@ -142,7 +142,7 @@ public class MenuTests : GameTest
     [Fact]
     public void EndingBadgeAndTrueEndingNeed21Coins()
     {
-        for (int coin = 0; coin < 20; coin++) PlayerPrefs.SetInt("stage" + (coin / 3 + 1) + "coin" + (coin % 3 + 1), 1);
+        SaveCoins(20);
         Open("Scene/StageMenu");
         Assert.False(Find<Image>("EndingImageFull").enabled);
         Open("Scene/Ending");

@@ -131,7 +131,7 @@ public class PieceTests : GameTest
     [Fact]
     public void TheEndingPlaysItsTimedSequenceAndGoesToTheRobot()
     {
-        for (int coin = 0; coin < 21; coin++) PlayerPrefs.SetInt("stage" + (coin / 3 + 1) + "coin" + (coin % 3 + 1), 1);
+        SaveCoins(21);
         Open("Scene/Ending");
         Transform ending = GameObject.Find("EndingMovement").transform, robot = GameObject.Find("gumBotEnding").transform;
         Transform camera = GameObject.Find("Camera").transform;
