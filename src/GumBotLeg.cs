@@ -152,6 +152,11 @@ public class GumBotLeg : MonoBehaviour {
 
         if (gumbotDead == true)
         {
+            // The death steps run once; later physics steps leave the frozen leg to its destroy.
+            if (gumbotStatus == -1)
+            {
+                return;
+            }
             gumbotStatus = -1;
             if (holding == true)
             {

@@ -39,7 +39,7 @@ public class RandomGate : MonoBehaviour {
     // Use this for initialization
     void Start() {
         //light box
-        lightBox = GameObject.Find("LightBox").gameObject;
+        lightBox = GameObject.Find("LightBox");
         if (lightBox == null) {
             Debug.Log("lightBox do not found");
         }

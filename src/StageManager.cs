@@ -323,10 +323,10 @@ public class StageManager : MonoBehaviour {
 
     public void popupRatingAppStore()
     {
-        // Only stage 4 opens the store page, using Application.productName as the id.
+        // Only stage 4 opens the store page, using Application.identifier as the id.
         if (stageNum == 4) {
             Debug.Log("Rating Popup stageNum");
-            Application.OpenURL("market://details?id=" + Application.productName);
+            Application.OpenURL("market://details?id=" + Application.identifier);
         }
     }
 

@@ -164,8 +164,8 @@ public class TitleSceneContoller : MonoBehaviour {
 	}
 
 	public void settingRating(){
-		// The market link uses productName as the package id.
-		Application.OpenURL ("market://details?id=" + Application.productName);
+		// The market link uses the package id.
+		Application.OpenURL ("market://details?id=" + Application.identifier);
 	}
 
 	public void settingMail(){

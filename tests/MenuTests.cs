@@ -108,7 +108,7 @@ public class MenuTests : GameTest
             Game.Press("MailBtn");
         });
         Assert.Contains("OpenURL https://twitter.com/examplegamestudio", title);
-        Assert.Contains("OpenURL market://details?id=" + Application.productName, title);
+        Assert.Contains("OpenURL market://details?id=" + Application.identifier, title);
         Assert.Contains("OpenURL mailto:support@studio.example?subject=", title);
 
         Open("Scene/Ending");
@@ -117,7 +117,7 @@ public class MenuTests : GameTest
         Stage(3);
         Assert.DoesNotContain("OpenURL", Printed(() => Find<StageManager>("StageManager").popupRatingAppStore()));
         Stage(4);
-        Assert.Contains("OpenURL market://details?id=" + Application.productName, Printed(() => Find<StageManager>("StageManager").popupRatingAppStore()));
+        Assert.Contains("OpenURL market://details?id=" + Application.identifier, Printed(() => Find<StageManager>("StageManager").popupRatingAppStore()));
     }
 
     [Fact]

@@ -151,6 +151,9 @@ public class StageTests : GameTest
         Assert.Equal(1f, Find<Rigidbody2D>("Drink").gravityScale);
         Assert.True(Find<AudioSource>("Dead").isPlaying);
         Assert.True(Find<StageManager>("StageManager").gameOver);
+        Find<AudioSource>("Dead").Stop();
+        Game.Run(0.04f);
+        Assert.False(Find<AudioSource>("Dead").isPlaying);
         Game.Run(0.5f);
         Assert.Null(GameObject.Find("Leg"));
 
