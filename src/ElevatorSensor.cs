@@ -98,7 +98,7 @@ public class ElevatorSensor : MonoBehaviour
                         if (this.gameObject.transform.parent.position.y <= iniTargetPos)
                         {
                             direction = (new Vector3(this.transform.parent.transform.position.x, iniTargetPos, this.transform.parent.transform.position.z) - this.transform.parent.transform.position).normalized;
-                            this.transform.parent.GetComponent<Rigidbody2D>().MovePosition((Vector2)(this.transform.parent.GetComponent<Rigidbody2D>().position + direction * MoveSpeed * Time.fixedDeltaTime));
+                            this.transform.parent.GetComponent<Rigidbody2D>().MovePosition(this.transform.parent.GetComponent<Rigidbody2D>().position + direction * MoveSpeed * Time.fixedDeltaTime);
                             startMove = true;
                         }
 
@@ -125,7 +125,7 @@ public class ElevatorSensor : MonoBehaviour
                         if (this.gameObject.transform.parent.position.y >= iniRePos)
                         {
                             direction = (new Vector3(this.transform.parent.transform.position.x, iniRePos, this.transform.parent.transform.position.z) - this.transform.parent.transform.position).normalized;
-                            this.transform.parent.GetComponent<Rigidbody2D>().MovePosition((Vector2)(this.transform.parent.GetComponent<Rigidbody2D>().position + direction * MoveSpeed * Time.fixedDeltaTime));
+                            this.transform.parent.GetComponent<Rigidbody2D>().MovePosition(this.transform.parent.GetComponent<Rigidbody2D>().position + direction * MoveSpeed * Time.fixedDeltaTime);
                             startMove = true;
                         }
 

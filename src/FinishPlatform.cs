@@ -100,7 +100,7 @@ public class FinishPlatform : MonoBehaviour
         Vector2 lastPos = new Vector2(drink.transform.position.x, drink.transform.position.y);
 
         Destroy(drink);
-        GameObject finishDrink = Instantiate(Resources.Load("prefabs/finishDrink"), lastPos, transform.rotation) as GameObject;
+        Instantiate(Resources.Load("prefabs/finishDrink"), lastPos, transform.rotation);
         drink.GetComponent<BoxCollider2D>().enabled = true;
     }
 

@@ -261,7 +261,7 @@ public class FirstBoss : MonoBehaviour
 
     public void setAttackLayer()
     {
-        this.gameObject.layer = 00;
+        this.gameObject.layer = 0;
     }
 
     void changeBossState(int state)

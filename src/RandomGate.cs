@@ -53,11 +53,11 @@ public class RandomGate : MonoBehaviour {
 
     // Update is called once per frame  
     void Update() {
-        if (gateBlockList[0] == (gateHackList[0])) {
-            if (gateBlockList[1] == (gateHackList[1])) {
+        if (gateBlockList[0] == gateHackList[0]) {
+            if (gateBlockList[1] == gateHackList[1]) {
                 // boxhacked makes the opening run only once; without it, the lights and gravity
                 // would be set again every frame.
-                if (gateBlockList[2] == (gateHackList[2]) && boxhacked == false) {
+                if (gateBlockList[2] == gateHackList[2] && boxhacked == false) {
                     lightBox.SetActive(false);
                     blackMask.SetActive(false);
 
@@ -74,8 +74,7 @@ public class RandomGate : MonoBehaviour {
     /// blockNum is 1-based (1..3); any other value throws ArgumentOutOfRangeException.
     /// </summary>
     public int getRandomNum(int blockNum) {
-        int tempNum = gateBlockList[blockNum - 1];
-        return tempNum;
+        return gateBlockList[blockNum - 1];
     }
 
     public void setHackNum(int blockNum, int hackNum) {

@@ -19,7 +19,7 @@ public class SpringObject : MonoBehaviour {
     {
         // Only an object named exactly "Leg" is launched. hit blocks further launches until the
         // 0.55 s reset.
-        if ((coll.gameObject).name == "Leg")
+        if (coll.gameObject.name == "Leg")
         {
             if (hit == false)
             {

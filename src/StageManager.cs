@@ -278,8 +278,7 @@ public class StageManager : MonoBehaviour {
         {
             for (int j = 1; j <= 3; j++)
             {
-                int tempCoin = PlayerPrefs.GetInt(curStageTxt + i + curCoinSpinTxt + j);
-                ttlCoin += tempCoin;
+                ttlCoin += PlayerPrefs.GetInt(curStageTxt + i + curCoinSpinTxt + j);
         
             }
         }
@@ -307,16 +306,14 @@ public class StageManager : MonoBehaviour {
 
     public int getPlayerPrefsHint()
     {
-        int tempNum = PlayerPrefs.GetInt(curHintTxt + stageNum);
-        return tempNum;
+        return PlayerPrefs.GetInt(curHintTxt + stageNum);
     }
     
     public void goToNextScene()
     {
         // Stage 3 loads "Scene/Level4". timeScale is global and survives scene loads, so it is
         // reset to keep the next stage from starting paused.
-        int tempNum = stageNum + 1;
-        SceneManager.LoadScene("Scene/" + curSceneTxt + tempNum);
+        SceneManager.LoadScene("Scene/" + curSceneTxt + (stageNum + 1));
 
         Time.timeScale = 1;
     }

@@ -26,7 +26,7 @@ public class startBeam : MonoBehaviour{
 	/// </summary>
 	void OnCollisionEnter2D(Collision2D coll) {
 		if (coll.gameObject.name == "startHit") {
-			GameObject prefabStartDrink = Instantiate(Resources.Load("prefabs/startDrink"), iniPosition, transform.rotation) as GameObject;
+			Instantiate(Resources.Load("prefabs/startDrink"), iniPosition, transform.rotation);
 			Destroy (coll.gameObject);
 			Destroy (this.gameObject);
 
