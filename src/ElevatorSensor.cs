@@ -172,7 +172,7 @@ public class ElevatorSensor : MonoBehaviour
     }
 
     /// <summary>
-    /// Waits about setPosition-independent 0.2 s, then snaps to iniTargetPos and detaches the
+    /// Waits 0.2 s, then snaps to iniTargetPos and detaches the
     /// slider joint so the robot can step off.
     /// </summary>
     IEnumerator stopElevator(float setPosition)

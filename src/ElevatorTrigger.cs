@@ -60,11 +60,11 @@ public class ElevatorTrigger : MonoBehaviour
     /// </summary>
     private IEnumerator waitScanDrink()
     {
-        float elapsedLight = 1.05f;
-        float deductKight = 0.01f;
-        while (elapsedLight > 0f)
+        float scanTime = 1.05f;
+        float scanStep = 0.01f;
+        while (scanTime > 0f)
         {
-            elapsedLight -= deductKight;
+            scanTime -= scanStep;
             yield return new WaitForSeconds(0f);
         }
 

@@ -85,7 +85,7 @@ public class EndingMovement : MonoBehaviour
         endingText.enabled = false;
         settingButton.enabled = false;
 
-        StartCoroutine(WaitAndLoad1());
+        StartCoroutine(WaitAndPlay());
 
         // 21 of the 27 possible coins (9 stages x 3) unlock the true ending.
         if (coinCnt >= 21)
@@ -184,21 +184,21 @@ public class EndingMovement : MonoBehaviour
         soundController.GetComponent<SoundController>().playEndingCanSound();
     }
 
-    IEnumerator WaitAndLoad1()
+    IEnumerator WaitAndPlay()
     {
         yield return new WaitForSeconds(5.5f);
 
         startPlayMovement = true;
-        StartCoroutine(WaitAndLoad2());
+        StartCoroutine(WaitAndGo());
     }
-    IEnumerator WaitAndLoad2()
+    IEnumerator WaitAndGo()
     {
         yield return new WaitForSeconds(2.5f);
 
         startGoMovement = true;
-        StartCoroutine(WaitAndLoad3());
+        StartCoroutine(WaitAndZoom());
     }
-    IEnumerator WaitAndLoad3()
+    IEnumerator WaitAndZoom()
     {
         yield return new WaitForSeconds(5.5f);
 

@@ -247,7 +247,7 @@ public class GumBotLeg : MonoBehaviour {
                     // onGoundTimeStart stops landing coroutines from stacking; control returns
                     // 0.25 s after landing.
                     if (onGoundTimeStart == false)
-                        StartCoroutine("onGoundTime");
+                        StartCoroutine("onGroundTime");
                     gumbotStatus = 1;
                 }
             }
@@ -339,7 +339,7 @@ public class GumBotLeg : MonoBehaviour {
     }
 
     //wait for a while after landing before giving control back to player
-    IEnumerator onGoundTime()
+    IEnumerator onGroundTime()
     {
         onGoundTimeStart = true;
         float elapsedTime = 0f;

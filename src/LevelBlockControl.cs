@@ -23,10 +23,10 @@ public class LevelBlockControl : MonoBehaviour {
 
     }
 
-    public void setGirdValue(Vector2 pos, GameObject gameObject) {
+    public void setGridValue(Vector2 pos, GameObject gameObject) {
         grid[(int)CommonUtilities.roundVec2(pos).x, (int)CommonUtilities.roundVec2(pos).y] = gameObject;
     }
-    public GameObject getGirdValue(Vector2 pos) {
+    public GameObject getGridValue(Vector2 pos) {
         return grid[(int)CommonUtilities.roundVec2(pos).x, (int)CommonUtilities.roundVec2(pos).y];
     }
 

@@ -69,7 +69,7 @@ public class RandomGate : MonoBehaviour {
         }
     }
 
-    #region public funtion
+    #region public function
     /// <summary>
     /// blockNum is 1-based (1..3); any other value throws ArgumentOutOfRangeException.
     /// </summary>

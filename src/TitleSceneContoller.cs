@@ -117,9 +117,9 @@ public class TitleSceneContoller : MonoBehaviour {
 	/// 1 shows the fast sprite and 0 the slow one; any value above 0 counts as fast.
 	/// </summary>
 	public void settingSpdBtn () {
-		int gumbotSpeedTxt = PlayerPrefs.GetInt("gumbotSpeed");
+		int gumbotSpeed = PlayerPrefs.GetInt("gumbotSpeed");
 
-		if(gumbotSpeedTxt > 0) {
+		if(gumbotSpeed > 0) {
 			PlayerPrefs.SetInt("gumbotSpeed", 0);
 			PlayerPrefs.Save();
 			SpeedBtn.GetComponent<Image>().sprite = Resources.Load<Sprite>("DynamicSprites/SettingSpeedSlow");

@@ -196,8 +196,8 @@ public class PieceTests : GameTest
         Assert.Equal(60, Application.targetFrameRate);
         LevelBlockControl grid = Find<LevelBlockControl>("LevelBlockControl");
         GameObject block = Game.Make("Block", 0f, 0f);
-        grid.setGirdValue(new Vector2(2.5f, 3.5f), block);
-        Assert.Same(block, grid.getGirdValue(new Vector2(2f, 4f)));
-        Assert.Null(grid.getGirdValue(new Vector2(3f, 3f)));
+        grid.setGridValue(new Vector2(2.5f, 3.5f), block);
+        Assert.Same(block, grid.getGridValue(new Vector2(2f, 4f)));
+        Assert.Null(grid.getGridValue(new Vector2(3f, 3f)));
     }
 }
