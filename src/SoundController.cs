@@ -158,7 +158,7 @@ public class SoundController : MonoBehaviour {
             deadEffect.GetComponent<AudioSource>().volume = value;
             blockEffect.GetComponent<AudioSource>().volume = value;
             endingCanEffect.GetComponent<AudioSource>().volume = value;
-            Debug.Log("bgmVolumnTxt HasKey: " + value);
+            Debug.Log("sfxVolumnTxt HasKey: " + value);
         }
     }
     #endregion

@@ -57,7 +57,7 @@ public class StageMenuController : MonoBehaviour {
 	}
 
 	private void getCurLevel(){
-		int curLevel = PlayerPrefs.GetInt (curLevelTxt);
+		curLevel = PlayerPrefs.GetInt (curLevelTxt);
 		GlobalParam.setCurLevel (curLevel);
 
 		Debug.Log ("curLevel: " + curLevel);
