@@ -330,9 +330,8 @@ public class StageManager : MonoBehaviour {
     #region function
     private void setFinishCurLevel()
     {
-        int tempCurLevel = PlayerPrefs.GetInt("CurLevel");
         // CurLevel only grows, so replaying an earlier stage never lowers progress.
-        if (stageNum > tempCurLevel)
+        if (stageNum > PlayerPrefs.GetInt("CurLevel"))
         {
             PlayerPrefs.SetInt("CurLevel", stageNum);
         }
@@ -358,8 +357,7 @@ public class StageManager : MonoBehaviour {
     private void getStageCoin(int stageNum, int coinNum)
     {
 
-        int tempCoinCnt = PlayerPrefs.GetInt(curStageTxt + stageNum + curCoinSpinTxt + coinNum);
-        if (tempCoinCnt == 1)
+        if (PlayerPrefs.GetInt(curStageTxt + stageNum + curCoinSpinTxt + coinNum) == 1)
         {
             coinCnt++;
         }
